@@ -141,7 +141,11 @@ namespace ConfigFP
 			while (Conversions.ToBoolean(Operators.AndObject(Operators.CompareObjectLess(RuntimeHelpers.GetObjectValue(Strings.Len(text)), RuntimeHelpers.GetObjectValue(nDatos), false), Operators.CompareObjectLess(RuntimeHelpers.GetObjectValue(mdSerial.Tiempo_Actual), RuntimeHelpers.GetObjectValue(Operators.AddObject(RuntimeHelpers.GetObjectValue(mdSerial.Tiempo_Inicio), RuntimeHelpers.GetObjectValue(Timeout))), false))))
 			{
 				mdSerial.Tiempo_Actual = DateAndTime.Timer;
-				text += mdSerial.Puerto.ReadExisting();
+				// Under Mono, ReadExisting waits for data when none has come: only read what is there.
+				if (mdSerial.Puerto.BytesToRead > 0)
+				{
+					text += mdSerial.Puerto.ReadExisting();
+				}
 			}
 			if (Operators.CompareString(text, "", false) == 0)
 			{
