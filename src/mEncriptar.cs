@@ -23,6 +23,7 @@ namespace ConfigFP
 			{
 				byte[] buffer = new byte[(int)(fileStream.Length - 1L) + 1];
 				fileStream.Read(buffer, 0, buffer.Length);
+				fileStream.Close();
 				cryptoStream.Write(buffer, 0, buffer.Length);
 				cryptoStream.Close();
 			}
@@ -37,7 +38,10 @@ namespace ConfigFP
 			FileStream fileStream = new FileStream(sInputFilename, FileMode.Open, FileAccess.Read);
 			ICryptoTransform transform = dESCryptoServiceProvider.CreateDecryptor();
 			CryptoStream stream = new CryptoStream(fileStream, transform, CryptoStreamMode.Read);
-			return new StreamReader(stream).ReadToEnd();
+			using (StreamReader streamReader = new StreamReader(stream))
+			{
+				return streamReader.ReadToEnd();
+			}
 		}
 	}
 }

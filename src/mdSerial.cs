@@ -111,6 +111,10 @@ namespace ConfigFP
 				{
 					Application.DoEvents();
 					mdSerial.Tiempo_Actual = DateAndTime.Timer;
+					if (mdSerial.Tiempo_Actual < mdSerial.Tiempo_Inicio)
+					{
+						mdSerial.Tiempo_Actual += 86400.0;
+					}
 				}
 				while (mdSerial.Tiempo_Actual < mdSerial.Tiempo_Inicio + 0.5);
 				mdSerial.BufferIn = "";
@@ -141,6 +145,10 @@ namespace ConfigFP
 			while (Conversions.ToBoolean(Operators.AndObject(Operators.CompareObjectLess(RuntimeHelpers.GetObjectValue(Strings.Len(text)), RuntimeHelpers.GetObjectValue(nDatos), false), Operators.CompareObjectLess(RuntimeHelpers.GetObjectValue(mdSerial.Tiempo_Actual), RuntimeHelpers.GetObjectValue(Operators.AddObject(RuntimeHelpers.GetObjectValue(mdSerial.Tiempo_Inicio), RuntimeHelpers.GetObjectValue(Timeout))), false))))
 			{
 				mdSerial.Tiempo_Actual = DateAndTime.Timer;
+				if (mdSerial.Tiempo_Actual < mdSerial.Tiempo_Inicio)
+				{
+					mdSerial.Tiempo_Actual += 86400.0;
+				}
 				// Under Mono, ReadExisting waits for data when none has come: only read what is there.
 				if (mdSerial.Puerto.BytesToRead > 0)
 				{

@@ -14,6 +14,7 @@ namespace ConfigFP
 			mEncriptar.EncryptFile(sTexto, sCifrado);
 			Assert.NotEqual("Hola, ConfigFP", File.ReadAllText(sCifrado));
 			Assert.Equal("Hola, ConfigFP", mEncriptar.DecryptFile(sCifrado));
+			mEncriptar.EncryptFile(sTexto, sCifrado);
 		}
 
 		[Fact]
