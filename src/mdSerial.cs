@@ -2,7 +2,6 @@ using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.IO.Ports;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 
@@ -49,7 +48,7 @@ namespace ConfigFP
 
 		public static bool Puerto_Abrir(int baud,int parity)
 		{
-            bool result;
+			bool result;
 			try
 			{
 				mdSerial.Puerto = new SerialPort(mdSerial.sCom);
@@ -71,14 +70,13 @@ namespace ConfigFP
 				mdSerial.Puerto.RtsEnable = true;
 				mdSerial.BufferOut = "";
 				mdSerial.Puerto.Open();
-                result = true;
+				result = true;
 			}
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				Interaction.Beep();
-                result = false;
+				result = false;
 				ProjectData.ClearProjectError();
 			}
 			return result;
@@ -93,7 +91,6 @@ namespace ConfigFP
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -102,7 +99,6 @@ namespace ConfigFP
 		{
 			UTF8Encoding uTF8Encoding = new UTF8Encoding();
 			byte[] bytes = uTF8Encoding.GetBytes(sData);
-			string text = sData;
 			try
 			{
 				mdSerial.Tiempo_Inicio = DateAndTime.Timer;
@@ -120,12 +116,11 @@ namespace ConfigFP
 				mdSerial.BufferIn = "";
 				mdSerial.Puerto.DiscardInBuffer();
 				mdSerial.Puerto.DiscardOutBuffer();
-				mdSerial.Puerto.Write(text);
+				mdSerial.Puerto.Write(sData);
 			}
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				Interaction.Beep();
 				ProjectData.ClearProjectError();
 			}
@@ -142,7 +137,7 @@ namespace ConfigFP
 			mdSerial.Tiempo_Inicio = DateAndTime.Timer;
 			mdSerial.Tiempo_Actual = mdSerial.Tiempo_Inicio;
 			string text = "";
-			while (Conversions.ToBoolean(Operators.AndObject(Operators.CompareObjectLess(RuntimeHelpers.GetObjectValue(Strings.Len(text)), RuntimeHelpers.GetObjectValue(nDatos), false), Operators.CompareObjectLess(RuntimeHelpers.GetObjectValue(mdSerial.Tiempo_Actual), RuntimeHelpers.GetObjectValue(Operators.AddObject(RuntimeHelpers.GetObjectValue(mdSerial.Tiempo_Inicio), RuntimeHelpers.GetObjectValue(Timeout))), false))))
+			while (Conversions.ToBoolean(Operators.AndObject(Operators.CompareObjectLess(Strings.Len(text), nDatos, false), Operators.CompareObjectLess(mdSerial.Tiempo_Actual, Operators.AddObject(mdSerial.Tiempo_Inicio, Timeout), false))))
 			{
 				mdSerial.Tiempo_Actual = DateAndTime.Timer;
 				if (mdSerial.Tiempo_Actual < mdSerial.Tiempo_Inicio)

@@ -100,7 +100,6 @@ namespace ConfigFP
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				result = 0L;
 				ProjectData.ClearProjectError();
 			}
