@@ -12,16 +12,15 @@ namespace ConfigFP
 		public static void EncryptFile(string sInputFilename,string sOutputFilename)
 		{
 			FileStream fileStream = new FileStream(sInputFilename, FileMode.Open, FileAccess.Read);
-			FileStream fileStream2 = new FileStream(sOutputFilename, FileMode.Create, FileAccess.Write);
+			FileStream outputStream = new FileStream(sOutputFilename, FileMode.Create, FileAccess.Write);
 			DESCryptoServiceProvider dESCryptoServiceProvider = new DESCryptoServiceProvider();
-			string @string = sSecretKey;
-			dESCryptoServiceProvider.Key = Encoding.ASCII.GetBytes(@string);
-			dESCryptoServiceProvider.IV = Encoding.ASCII.GetBytes(@string);
+			dESCryptoServiceProvider.Key = Encoding.ASCII.GetBytes(sSecretKey);
+			dESCryptoServiceProvider.IV = Encoding.ASCII.GetBytes(sSecretKey);
 			ICryptoTransform transform = dESCryptoServiceProvider.CreateEncryptor();
-			CryptoStream cryptoStream = new CryptoStream(fileStream2, transform, CryptoStreamMode.Write);
+			CryptoStream cryptoStream = new CryptoStream(outputStream, transform, CryptoStreamMode.Write);
 			checked
 			{
-				byte[] buffer = new byte[(int)(fileStream.Length - 1L) + 1];
+				byte[] buffer = new byte[(int)fileStream.Length];
 				fileStream.Read(buffer, 0, buffer.Length);
 				fileStream.Close();
 				cryptoStream.Write(buffer, 0, buffer.Length);
@@ -31,10 +30,9 @@ namespace ConfigFP
 
 		public static string DecryptFile(string sInputFilename)
 		{
-			string @string = sSecretKey;
 			DESCryptoServiceProvider dESCryptoServiceProvider = new DESCryptoServiceProvider();
-			dESCryptoServiceProvider.Key = Encoding.ASCII.GetBytes(@string);
-			dESCryptoServiceProvider.IV = Encoding.ASCII.GetBytes(@string);
+			dESCryptoServiceProvider.Key = Encoding.ASCII.GetBytes(sSecretKey);
+			dESCryptoServiceProvider.IV = Encoding.ASCII.GetBytes(sSecretKey);
 			FileStream fileStream = new FileStream(sInputFilename, FileMode.Open, FileAccess.Read);
 			ICryptoTransform transform = dESCryptoServiceProvider.CreateDecryptor();
 			CryptoStream stream = new CryptoStream(fileStream, transform, CryptoStreamMode.Read);
