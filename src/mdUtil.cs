@@ -60,20 +60,17 @@ namespace ConfigFP
 		public static string Trama_Hex(string sData)
 		{
 			string text = "";
-			long num = Strings.Len(sData);
-			if (num > 250L)
+			long largo = Strings.Len(sData);
+			if (largo > 250L)
 			{
-				num = 250L;
+				largo = 250L;
 			}
-			long num2 = 1L;
 			checked
 			{
-				long num3;
-				for (long i = num2; i <= num; i += num3)
+				for (long i = 1L; i <= largo; i++)
 				{
-					int num4 = Strings.Asc(Strings.Mid(sData, (int)i, 1));
-					text = text + " " + Strings.Right("00" + Conversion.Hex(num4), 2);
-					num3 = 1L;
+					int codigo = Strings.Asc(Strings.Mid(sData, (int)i, 1));
+					text = text + " " + Strings.Right("00" + Conversion.Hex(codigo), 2);
 				}
 				return text;
 			}
@@ -83,10 +80,10 @@ namespace ConfigFP
 		{
 			checked
 			{
-				string text = Strings.Right("000000" + Conversion.Hex(Fila * 512 * 2), 6);
-				string text2 = Conversions.ToString(Strings.Chr((int)mdUtil.Hex_to_Dec(Strings.Mid(text, 5, 2))));
-				text2 += Conversions.ToString(Strings.Chr((int)mdUtil.Hex_to_Dec(Strings.Mid(text, 3, 2))));
-				return text2 + Conversions.ToString(Strings.Chr((int)mdUtil.Hex_to_Dec(Strings.Mid(text, 1, 2))));
+				string text = Strings.Right("000000" + Conversion.Hex(Fila * mdUtil.PAGE_SIZE_INST * 2), 6);
+				string direccion = Conversions.ToString(Strings.Chr((int)mdUtil.Hex_to_Dec(Strings.Mid(text, 5, 2))));
+				direccion += Conversions.ToString(Strings.Chr((int)mdUtil.Hex_to_Dec(Strings.Mid(text, 3, 2))));
+				return direccion + Conversions.ToString(Strings.Chr((int)mdUtil.Hex_to_Dec(Strings.Mid(text, 1, 2))));
 			}
 		}
 
