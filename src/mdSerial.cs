@@ -52,7 +52,7 @@ namespace ConfigFP
 			try
 			{
 				mdSerial.Puerto = new SerialPort(mdSerial.sCom);
-				if (parity == 1)
+				if (parity == mdSerial.EVEN)
 				{
 					mdSerial.Puerto.Parity = Parity.Even;
 				}
